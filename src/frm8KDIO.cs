@@ -199,13 +199,13 @@ namespace LANNOTRA
         {
             try
             {
-                frm8KDIO frm8KDIO = new frm8KDIO(io);
-                if (frm8KDIO.ShowDialog() == DialogResult.OK)
+                frm8KDIO form = new frm8KDIO(io);
+                if (form.ShowDialog() == DialogResult.OK)
                 {
-                    frm8KDIO.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
+                    form.Text = io.module.ID + "====Slot[" + io.slotLocate + "]";
                 }
                 // ShowDialog does not dispose the form, so it is released here.
-                frm8KDIO.Dispose();
+                form.Dispose();
             }
             catch (Exception ex)
             {
