@@ -31,9 +31,9 @@ namespace LANNOTRA
         {
             try
             {
-                int space = 40; 	//設定每個元件的寬度為40
+                int width = 40; 	//設定每個元件的寬度為40
                 int rightBorder = 15;	//設定元件之間的間隔寬度為15
-                int spaceH = 18;		//設定元件的高度為18
+                int height = 18;		//設定元件的高度為18
                 int verticalBorder = 25;//設定每一列元件之間的垂直間隔為25
                 lbDI = new Label[diCh];
                 int traceY = 220;
@@ -55,8 +55,8 @@ namespace LANNOTRA
                     for (int i = 0; i < diCh; i++)
                     {
                         lbDI[i] = new Label();            //建立該索引值對應的物件
-                        lbDI[i].Width = space;            //設定該物件的寬度
-                        lbDI[i].Height = spaceH;          //設定該物件的高度
+                        lbDI[i].Width = width;            //設定該物件的寬度
+                        lbDI[i].Height = height;          //設定該物件的高度
                         lbDI[i].Name = "DI" + i.ToString(); //設定該物件的名稱
                         lbDI[i].Text = "CH:" + i.ToString();       //設定該物件的文字                    
                         lbDI[i].ForeColor = Color.White;        // 設定狀態指示燈關的時候的字體顯示顏色
@@ -79,9 +79,9 @@ namespace LANNOTRA
             try
             {
 
-                int space = 45; 	//設定每個元件的寬度為45
+                int width = 45; 	//設定每個元件的寬度為45
                 int rightBorder = 15;	//設定元件之間的間隔寬度為15
-                int spaceH = 22;		//設定元件的高度為22
+                int height = 22;		//設定元件的高度為22
                 int verticalBorder = 28;//設定每一列元件之間的垂直間隔為28
 
                 // Arrays are sized even for zero channels, giving empty arrays rather than null.
@@ -97,8 +97,8 @@ namespace LANNOTRA
                     for (int i = 0; i < doCh; i++)
                     {
                         btnDO[i] = new CheckBox();
-                        btnDO[i].Width = space;
-                        btnDO[i].Height = spaceH;
+                        btnDO[i].Width = width;
+                        btnDO[i].Height = height;
                         btnDO[i].Name = "DO" + i.ToString();
                         btnDO[i].Text = i.ToString();
                         btnDO[i].ForeColor = Color.Black;
